@@ -9,5 +9,7 @@ public class PlatformMaster : MonoBehaviour {
 	public GameObject rightPlatform;
 
 	public void UpdatePlatform() {
+		leftPlatform.transform.position = possibleLeftPositions[Random.Range(0, possibleLeftPositions.Length)];
+		rightPlatform.transform.position = possibleRightPositions[Random.Range(0, possibleRightPositions.Length)];
 	}
 }

@@ -10,7 +10,7 @@ public class Rock : MonoBehaviour {
 
 	void Start () {
 		mySource = GetComponent<AudioSource>();
-		Invoke("DestroyOverTime", 15);
+		Invoke("DestroySelf", 15);
 		float sizeRamdm = UnityEngine.Random.Range(1, 1.8f);
 		transform.localScale = new Vector3(sizeRamdm, sizeRamdm, 1);
 	}

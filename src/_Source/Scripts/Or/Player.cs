@@ -85,6 +85,18 @@ public class Player : Character {
         canPerformAction = true;
     }
 
+    void OnCollisionStay2D(Collision2D coll)
+    {
+        if (coll.transform.tag == "Ground")
+            grounded = true;
+    }
+
+    void OnCollisionExit2D(Collision2D coll)
+    {
+        if (coll.transform.tag == "Ground")
+            grounded = false;
+    }
+
     public void PoundUp(int forceUp)
     {
         if (isJumping)
