@@ -30,7 +30,7 @@ public class Character : MonoBehaviour {
         if (!facingRight && speed < 0 && transform.position.x < -4.95f || facingRight && speed > 0 && transform.position.x > 4.95f)
             speed = 0;
         
-        transform.Translate(transform.right * speed * transform.localScale.x * Time.deltaTime);
+        transform.Translate(transform.right * speed * Time.deltaTime);
         anim.SetFloat("moveSpeed", Mathf.Abs(speed));
 
         if (canMove)
