@@ -168,7 +168,7 @@ public static class Scene {
 		platforms.leftPlatform = Go("PlatformLeft", -3, -1);
 		platforms.rightPlatform = Go("PlatformRight", 3, -1);
 		platforms.platforms = new[] { platforms.leftPlatform, platforms.rightPlatform };
-		platforms.possibleLeftPositions = new[] { new Vector3(-3, -1, 0), new Vector3(-3.5f, 0.5f, 0) };
-		platforms.possibleRightPositions = new[] { new Vector3(3, -1, 0), new Vector3(3.5f, 0.5f, 0) };
+		platforms.possibleLeftPositions = new[] { new Vector3(-3, -1.5f, 0), new Vector3(-3.5f, 0.5f, 0) };
+		platforms.possibleRightPositions = new[] { new Vector3(3, -1.5f, 0), new Vector3(3.5f, 0.5f, 0) };
 	}
 }
