@@ -38,6 +38,12 @@ public class Jobs {
 		Press("A");
 	}
 
+	// five stars: the round ends
+	static void Win(Player player) {
+		player.myScore = 5;
+		GameManager.Instance.UpdateScore();
+	}
+
 	static GameObject GrowingStar() { return GameObject.FindGameObjectsWithTag("Star").Single(s => s.GetComponent<Animator>().GetBool("grow")); }
 
 	// player 1 stands on a row, grounded from the next frame
@@ -219,8 +225,7 @@ public class Jobs {
 	public void RoundEnd() {
 		StartMatch();
 		Run(5);
-		GameManager.Instance.player1.myScore = 5;
-		GameManager.Instance.UpdateScore();
+		Win(GameManager.Instance.player1);
 		Assert.Equal(MenuState.restartMenu, Menu.currentMenuState);
 		Assert.Equal("Player 1 has won!", Get<Text>("WinnerText").text);
 		Assert.Equal(new[] { false, true, false }, Menu.winners.Select(w => w.activeSelf));
@@ -244,8 +249,7 @@ public class Jobs {
 	public void Restart() {
 		StartMatch();
 		GameObject oldStars = GameManager.Instance.starsParent;
-		GameManager.Instance.player2.myScore = 5;
-		GameManager.Instance.UpdateScore();
+		Win(GameManager.Instance.player2);
 		Run(4.1f);
 		Press("A");
 		Assert.Equal(MenuState.playing, Menu.currentMenuState);
@@ -262,8 +266,7 @@ public class Jobs {
 	public void RestartTooEarlyDoesNothing() {
 		StartMatch();
 		GameObject stars = GameManager.Instance.starsParent;
-		GameManager.Instance.player2.myScore = 5;
-		GameManager.Instance.UpdateScore();
+		Win(GameManager.Instance.player2);
 		Run(3);
 		Press("A");
 		Run(2.1f);
@@ -275,8 +278,7 @@ public class Jobs {
 	public void BackToTitle() {
 		StartMatch();
 		GameManager first = GameManager.Instance;
-		GameManager.Instance.player1.myScore = 5;
-		GameManager.Instance.UpdateScore();
+		Win(GameManager.Instance.player1);
 		Run(4.1f);
 		Press("X", 1.1f);
 		Assert.NotSame(first, GameManager.Instance);

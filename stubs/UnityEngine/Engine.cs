@@ -14,7 +14,8 @@ namespace UnityEngine {
 		static List<Contact> contacts = new List<Contact>();
 		static List<MonoBehaviour> toAwake = new List<MonoBehaviour>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-		static bool loading, inFrame;
+		static bool loading;
+		internal static bool inFrame;
 		static int frame;
 		internal static int? sceneToLoad;
 
@@ -171,8 +172,6 @@ namespace UnityEngine {
 				Call(m, "Awake");
 		}
 
-		internal static bool InFrame { get { return inFrame; } }
-
 		// the stand-in's speaker: one line for each sound or particle played
 		internal static void Log(Component c, string what) {
 			Console.WriteLine(Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + c.name + " " + what);
@@ -263,7 +262,7 @@ namespace UnityEngine.SceneManagement {
 
 		// during a frame the scene loads when the frame ends
 		public static void LoadScene(int index) {
-			if (Engine.InFrame)
+			if (Engine.inFrame)
 				Engine.sceneToLoad = index;
 			else
 				Engine.Load(index);

@@ -33,9 +33,15 @@ namespace UnityEngine {
 		}
 
 		public static T Instantiate<T>(T original) where T : Object {
+			return Instantiate(original, ((GameObject)(Object)original).transform.position, Quaternion.identity);
+		}
+
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object {
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = Engine.Copy((GameObject)(Object)original, map);
 			copy.name += "(Clone)";
+			copy.transform.position = position;
+			copy.transform.parent = parent;
 			foreach (Component k in map.Values.OfType<Component>().Where(k => !(k is Transform)))
 				for (System.Type t = k.GetType(); t != null; t = t.BaseType)
 					foreach (var f in t.GetFields(Engine.All | System.Reflection.BindingFlags.DeclaredOnly))
@@ -44,14 +50,6 @@ namespace UnityEngine {
 			foreach (MonoBehaviour m in map.Values.OfType<MonoBehaviour>())
 				Engine.Awaken(m);
 			return (T)(object)copy;
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object {
-			T copy = Instantiate(original);
-			Transform t = ((GameObject)(Object)copy).transform;
-			t.position = position;
-			t.parent = parent;
-			return copy;
 		}
 	}
 
