@@ -15,7 +15,6 @@ public static class Program {
 			line = line.Split('#')[0].Trim();
 			string[] words = line.Split(' ', 2);
 			string arg = words.Length > 1 ? words[1] : "";
-			string[] pair = arg.Split(',');
 			switch (words[0]) {
 			case "press":
 				Input.Press(arg);
@@ -32,10 +31,13 @@ public static class Program {
 				break;
 			case "touch":
 			case "part":
+				string[] pair = arg.Split(',');
 				GameObject a = Find(pair[0]), b = Find(pair[pair.Length - 1]);
-				if (a != null && b != null && words[0] == "touch")
+				if (a == null || b == null)
+					break;
+				if (words[0] == "touch")
 					Engine.Touch(a, b);
-				else if (a != null && b != null)
+				else
 					Engine.Part(a, b);
 				break;
 			case "show":
