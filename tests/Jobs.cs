@@ -338,6 +338,14 @@ public class Jobs {
 		Assert.Equal(before + 2 * 3, Get<Rigidbody2D>("Player1").velocity.y, 3);
 		Run(1);
 		Assert.Equal(-4.5f, Go("Row: 20").transform.position.y, 3);
+		// at either end of the ground the wave runs off the last row
+		foreach (float x in new[] { -12.5f, 12.5f }) {
+			Go("Boss").transform.position = new Vector3(x, 6, 0);
+			Get<GroundShaker>("Boss").ShakeIt();
+			Run(0.8f);
+			Assert.True(Go("Row: " + (x < 0 ? 3 : 47)).transform.position.y > -4.5f);
+			Run(1);
+		}
 	}
 
 	[Fact]

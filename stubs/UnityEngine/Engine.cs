@@ -196,7 +196,6 @@ namespace UnityEngine {
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static bool GetKeyDown(string name) { return down.Contains(name); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString().ToLower()); }
-		public static bool GetKey(string name) { return down.Contains(name); }
 	}
 
 	public static class Application {
@@ -222,6 +221,7 @@ namespace UnityEngine {
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0, 1); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+		public static int Clamp(int value, int min, int max) { return Math.Clamp(value, min, max); }
 	}
 
 	public static class Physics2D {

@@ -76,7 +76,7 @@ public class GameManager : MonoBehaviour {
 			if (menuManager.currentMenuState == MenuState.restartMenu) {
 				StartCoroutine (menuManager.GameEnd ());
 			}
-		} else if (Input.GetKey ("joystick button 7")) {
+		} else if (Input.GetKeyDown ("joystick button 7")) {
 			if (menuManager.currentMenuState == MenuState.playing) {
 				SceneManager.LoadScene (0);
 			} else 

@@ -79,15 +79,15 @@ public class GroundShaker : MonoBehaviour {
 		int wLength = groundStateInfo [bossStateId].waveLength;
 		float wExtraH = groundStateInfo [bossStateId].waveExtraHeight;
 
-		float waveH = rows [startRowId].transform.position.y + wExtraH;
+		float waveH = rows [Mathf.Clamp (startRowId, 0, rows.Length - 1)].transform.position.y + wExtraH;
 		if (dir < 0) {
-			for (int i = 0; i > -wLength; i--) {
+			for (int i = 0; i > -wLength && i + startRowId >= 0; i--) {
 				StartCoroutine (MoveRow (rows [i + startRowId].transform, waveH));
 				waveH -= wExtraH / wLength;
 				yield return new WaitForSeconds (0.1f);
 			}
 		} else {
-			for (int i = 0; i < wLength; i++) {
+			for (int i = 0; i < wLength && i + startRowId < rows.Length; i++) {
 				StartCoroutine (MoveRow (rows [i + startRowId].transform, waveH));
 				waveH -= wExtraH / wLength;
 				yield return new WaitForSeconds (0.1f);
