@@ -29,13 +29,12 @@ public class GroundShaker : MonoBehaviour {
 		if (makeRows) {
 			makeRows = false;
 			int nrRows = Mathf.RoundToInt (-rowX * 4) + 1;
-			rows = new GameObject[(nrRows)];
-			float width = rowX;
+			rows = new GameObject[nrRows];
 			Vector3 rowPos = Vector3.zero;
 			rowPos.x = rowX;
 			rowPos.y = rowY;
 			for (int i = 0; i < rows.Length; i++) {
-				rows [i] = Instantiate (rowPrefab, rowPos, Quaternion.identity, groundParent) as GameObject;
+				rows [i] = Instantiate (rowPrefab, rowPos, Quaternion.identity, groundParent);
 				rows [i].name = "Row: " + i;
 				rowPos.x += 0.5f;
 			}
@@ -49,7 +48,6 @@ public class GroundShaker : MonoBehaviour {
 	}
 
 	public void ShakeIt(){
-		int startRowId = 0;
 		float closestValue = -1;
 		int closestId = 0;
 		for(int i = 0; i < rows.Length; i++){

@@ -53,7 +53,7 @@ public class Mushroomer : Player {
 			yield break;
 		}
 
-		GameObject mushroom = Instantiate (mushroomPrefab, mushroomPos, Quaternion.identity) as GameObject;
+		Instantiate (mushroomPrefab, mushroomPos, Quaternion.identity);
 
 		yield return new WaitForSeconds (actionStunTime-0.5f);
 		canMove = true;
