@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/jobs.md, through scene 0 as the host plays it, then the branches the jobs rest on.
+// One test a job of the game, through scene 0 as the host plays it, then the branches the jobs rest on.
 public class Jobs {
 
 	static void Run(float seconds) {
