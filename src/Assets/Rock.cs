@@ -11,8 +11,8 @@ public class Rock : MonoBehaviour {
 	void Start () {
 		mySource = GetComponent<AudioSource>();
 		Invoke("DestroySelf", 15);
-		float sizeRamdm = UnityEngine.Random.Range(1, 1.8f);
-		transform.localScale = new Vector3(sizeRamdm, sizeRamdm, 1);
+		float sizeRndm = UnityEngine.Random.Range(1, 1.8f);
+		transform.localScale = new Vector3(sizeRndm, sizeRndm, 1);
 	}
 
 	IEnumerator OnCollisionEnter2D(Collision2D coll) {
