@@ -33,12 +33,12 @@ namespace UnityEngine {
 		}
 
 		public static T Instantiate<T>(T original) where T : Object {
-			return Instantiate(original, ((GameObject)(Object)original).transform.position, Quaternion.identity);
+			return Instantiate(original, (original as GameObject).transform.position, Quaternion.identity);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object {
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			GameObject copy = Engine.Copy((GameObject)(Object)original, map);
+			GameObject copy = Engine.Copy(original as GameObject, map);
 			copy.name += "(Clone)";
 			copy.transform.position = position;
 			copy.transform.parent = parent;
